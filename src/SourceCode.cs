@@ -51,6 +51,7 @@ namespace FenveRex.BP914X
         public BP914X(string resourceName, bool idQuery, bool reset, string options)
         {
             Initialize(resourceName, idQuery, reset, options, LockType.None, string.Empty, 2000, 2000, 5000);
+            CollectionStyleRepCaps[typeof(BP914XOutputChannel)] = new BP914XOutputChannelCollection(this, InstrumentInFamily("Series9240"));
         }
 
         /// <summary>
@@ -59,6 +60,7 @@ namespace FenveRex.BP914X
         public BP914X(string resourceName, bool idQuery, bool reset, LockType lockType, string accessKey, string options)
         {
             Initialize(resourceName, idQuery, reset, options, lockType, accessKey, 2000, 2000, 5000);
+            CollectionStyleRepCaps[typeof(BP914XOutputChannel)] = new BP914XOutputChannelCollection(this, InstrumentInFamily("Series9240"));
         }
 
         private static readonly Regex _modelPattern = new Regex(@"
@@ -821,7 +823,7 @@ namespace FenveRex.BP914X
             {
                 CheckDisposed();
 
-                throw ErrorService.OperationNotSupported("IIviDCPwrTrigger", "Abort");
+                throw ErrorService.OperationNotSupported("IIviDCPwrTrigger", "Initiate");
             }
         }
 
