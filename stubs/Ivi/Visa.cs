@@ -115,9 +115,11 @@ namespace Ivi.Visa
         {
             try
             {
-                byte[] buffer = new byte[4096];
                 if (!TerminationCharacterEnabled)
+                {
+                    byte[] buffer = new byte[4096];
                     return buffer.Take(_input.Read(buffer, 0, buffer.Length)).ToArray();
+                }
                 List<byte> data = new List<byte>();
                 int next;
                 do
