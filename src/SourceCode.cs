@@ -1033,8 +1033,7 @@ namespace FenveRex.BP914X
                     if (Session.InitOptions.SimulationEnabled)
                         throw ErrorService.OperationNotAvailableInSimulationMode("IOTimeout");
 
-                    IVisaSession io = (IVisaSession)IO;
-                    return PrecisionTimeSpan.FromMilliseconds(io.TimeoutMilliseconds);
+                    return PrecisionTimeSpan.FromMilliseconds(IO.TimeoutMilliseconds);
                 }
             }
             [NimbusCompilerModified]
@@ -1047,8 +1046,7 @@ namespace FenveRex.BP914X
                     if (Session.InitOptions.SimulationEnabled)
                         throw ErrorService.OperationNotAvailableInSimulationMode("IOTimeout");
 
-                    IVisaSession io = (IVisaSession)IO;
-                    io.TimeoutMilliseconds = (int)value.TotalMilliseconds;
+                    IO.TimeoutMilliseconds = (int)value.TotalMilliseconds;
                 }
             }
         }
