@@ -3290,13 +3290,13 @@ namespace FenveRex.BP914X
                 string[] pons = poweronstate?.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (pons != null && pons.Length == 1)
                 {
-                    state = (PowerOnState)ConvertStringToEnum<PowerOnState>(pons[0]);
+                    state = ConvertStringToEnum<PowerOnState>(pons[0]);
                     PollInstrumentErrors();
                     return;
                 }
                 if (pons != null && pons.Length == 2)
                 {
-                    state = (PowerOnState)ConvertStringToEnum<PowerOnState>(pons[0]);
+                    state = ConvertStringToEnum<PowerOnState>(pons[0]);
                     if (!Int32.TryParse(pons[1], out memoryLocation))
                         throw ErrorService.UnexpectedResponse();
                 }
