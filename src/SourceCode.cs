@@ -3287,17 +3287,17 @@ namespace FenveRex.BP914X
                 IO.FormattedIO.PrintfAndFlush("OUTP:PON:STAT?\n");
                 string poweronstate;
                 IO.FormattedIO.Scanf("%[^\n]%*t", out poweronstate);
-                string[] pons = poweronstate?.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
-                if (pons != null && pons.Length == 1)
+                string[] fields = poweronstate?.Split(new[] { ',', ';' }, StringSplitOptions.RemoveEmptyEntries);
+                if (fields != null && fields.Length == 1)
                 {
-                    state = ConvertStringToEnum<PowerOnState>(pons[0]);
+                    state = ConvertStringToEnum<PowerOnState>(fields[0]);
                     PollInstrumentErrors();
                     return;
                 }
-                if (pons != null && pons.Length == 2)
+                if (fields != null && fields.Length == 2)
                 {
-                    state = ConvertStringToEnum<PowerOnState>(pons[0]);
-                    if (!Int32.TryParse(pons[1], out memoryLocation))
+                    state = ConvertStringToEnum<PowerOnState>(fields[0]);
+                    if (!Int32.TryParse(fields[1], out memoryLocation))
                         throw ErrorService.UnexpectedResponse();
                 }
                 else
